@@ -1,5 +1,5 @@
 using System;
-using Uni.DependencyInjection;
+using Pelbenor.DependencyInjection;
 using Pelbenor.Utility;
 using UnityEngine;
 using Application = Pelbenor.ApplicationManagement.Application;
