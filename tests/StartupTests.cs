@@ -34,12 +34,17 @@ namespace Pelbenor.Tests
 
     public class StartupTests
     {
-        // As the engine does: Awake is private in Startup<T>.
-        private static void Awake(MainStartup startup)
+        // As the engine does: Awake and OnDestroy are private in Startup<T>.
+        private static void Send(MainStartup startup, string message)
         {
             typeof(Startup<StartupApplication>)
-                .GetMethod("Awake", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetMethod(message, BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(startup, null);
+        }
+
+        private static void Awake(MainStartup startup)
+        {
+            Send(startup, "Awake");
         }
 
         [Fact]
@@ -59,6 +64,14 @@ namespace Pelbenor.Tests
                 var error = Assert.ThrowsAny<TargetInvocationException>(() => Awake(new MainStartup()));
                 var redefinition = Assert.IsType<ApplicationRedefinitionException>(error.GetBaseException());
                 Assert.Contains(nameof(StartupApplication), redefinition.Message);
+
+                // The scene is loaded again: the old component is destroyed, then a new one wakes.
+                Send(startup, "OnDestroy");
+                Assert.Null(Application.GetApplication<StartupApplication>());
+                var reloaded = new MainStartup();
+                Awake(reloaded);
+                Assert.Same(MainStartup.Service, reloaded.Received);
+                Assert.True(Application.GetApplication<StartupApplication>().IsMain);
             }
             finally
             {

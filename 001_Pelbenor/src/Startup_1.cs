@@ -50,6 +50,13 @@ namespace Pelbenor
                 .Resolve(this, "Configure");
         }
 
+        // The engine sends OnDestroy when the component goes, as before a scene is loaded again, so
+        // the next Awake can register an application of the same type.
+        private void OnDestroy()
+        {
+            _application?.Dispose();
+        }
+
         private void LoadOptions()
         {
             _options = GetType().GetAttribute<StartupOptionsAttribute>();
